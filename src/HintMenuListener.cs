@@ -68,6 +68,7 @@ public class HintMenuListener : MonoBehaviour
 
     void Close()
     {
+        Destroy(GameObject.FindWithTag("HintMenu"));
     }
 
 

@@ -12,7 +12,7 @@ public class LevelExitListener : MonoBehaviour
         manager = GameObject.FindWithTag("Manager");
         // The behaviour depends on the GameObject's name, so renaming a button in the scene
         // changes which branch runs.
-        if (this.name.Equals("btnCancel"))
+        if (this.name.Equals("btn_Cancel"))
         {
             SingeltonBase<SubMenuManager>.Instance.EnableBackground();
         }

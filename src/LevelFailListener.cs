@@ -112,7 +112,7 @@ public class LevelFailListener : MonoBehaviour {
 			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 		}
 		Time.timeScale = 1;
-		Destroy(GameObject.FindWithTag("LevelComplete"));
+		Destroy(GameObject.FindWithTag("LevelFail"));
 	}
 	//Show Skip Menu
 	private void ShowSkipMenu()
@@ -132,7 +132,7 @@ public class LevelFailListener : MonoBehaviour {
 			}
 		}
 		
-		else if(UserPrefs.currentLevel+1<=(UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode-1]))
+		else if(UserPrefs.currentLevel+1<(UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode-1]))
 		{
 			NextLevel();
 		}
