@@ -128,12 +128,15 @@ public class LevelCompleteListener : MonoBehaviour
     public void onCloseBtnClick()
     {
 		if (UserPrefs.isSound) {
-			SingeltonBase<SoundManager>.Instance.UnMuteMusic ();
+			SingeltonBase<SoundManager>.Instance.UnMuteSound ();
 		}
         GameObject.FindObjectOfType<Radar>().enabled = false;
         manager.GetComponent<PauseResume>().UnFreeze();
         manager.GetComponent<PauseResume>().resumeGame();
-        SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        if (UserPrefs.isMusic)
+        {
+            SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+        }
         Time.timeScale = 1;
     }
 
@@ -296,36 +299,36 @@ public class LevelCompleteListener : MonoBehaviour
         #region level 13 to 18
         if (UserPrefs.currentLevel == 13)
         {
-            Constants.currentLevelType = Constants.LevelType.All_TYPE;
+            Constants.currentLevelType = Constants.LevelType.TREE_HIT;
         }
         if (UserPrefs.currentLevel == 14)
-        {
-            Constants.currentLevelType = Constants.LevelType.TREE_HIT;
-
-        }
-        if (UserPrefs.currentLevel == 15)
         {
             Constants.currentLevelType = Constants.LevelType.PROBS_HIT;
 
         }
-        if (UserPrefs.currentLevel == 16)
+        if (UserPrefs.currentLevel == 15)
         {
             Constants.currentLevelType = Constants.LevelType.HUMAN_KILLING;
+
+        }
+        if (UserPrefs.currentLevel == 16)
+        {
+            Constants.currentLevelType = Constants.LevelType.CAR_HIT;
 
 
         }
         if (UserPrefs.currentLevel == 17)
         {
-            Constants.currentLevelType = Constants.LevelType.CAR_HIT;
+            Constants.currentLevelType = Constants.LevelType.PROBS_HIT_TREES_HIT;
 
         }
         if (UserPrefs.currentLevel == 18)
         {
-            Constants.currentLevelType = Constants.LevelType.PROBS_HIT_TREES_HIT;
+            Constants.currentLevelType = Constants.LevelType.HUMAN_HIT_CAR_HIT;
         }
         if (UserPrefs.currentLevel == 19)
         {
-            Constants.currentLevelType = Constants.LevelType.HUMAN_HIT_CAR_HIT;
+            Constants.currentLevelType = Constants.LevelType.All_TYPE;
 
         }
         #endregion

@@ -283,31 +283,31 @@ public class LevelFailListener : MonoBehaviour {
 		}
 		if(UserPrefs.currentLevel==13)
 		{
-			Constants.currentLevelType=Constants.LevelType.All_TYPE;
+			Constants.currentLevelType=Constants.LevelType.TREE_HIT;
 		}
 		if(UserPrefs.currentLevel==14)
 		{
-			Constants.currentLevelType=Constants.LevelType.TREE_HIT;
+			Constants.currentLevelType=Constants.LevelType.PROBS_HIT;
 		}
 		if(UserPrefs.currentLevel==15)
 		{
-			Constants.currentLevelType=Constants.LevelType.PROBS_HIT;
+			Constants.currentLevelType=Constants.LevelType.HUMAN_KILLING;
 		}
 		if(UserPrefs.currentLevel==16)
 		{
-			Constants.currentLevelType=Constants.LevelType.HUMAN_KILLING;
+			Constants.currentLevelType=Constants.LevelType.CAR_HIT;
 		}
 		if(UserPrefs.currentLevel==17)
 		{
-			Constants.currentLevelType=Constants.LevelType.CAR_HIT;
+			Constants.currentLevelType=Constants.LevelType.PROBS_HIT_TREES_HIT;
 		}
 		if(UserPrefs.currentLevel==18)
 		{
-			Constants.currentLevelType=Constants.LevelType.PROBS_HIT_TREES_HIT;
+			Constants.currentLevelType=Constants.LevelType.HUMAN_HIT_CAR_HIT;
 		}
 		if(UserPrefs.currentLevel==19)
 		{
-			Constants.currentLevelType=Constants.LevelType.HUMAN_HIT_CAR_HIT;
+			Constants.currentLevelType=Constants.LevelType.All_TYPE;
 		}
 		if(UserPrefs.currentLevel==20)
 		{

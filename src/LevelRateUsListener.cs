@@ -31,6 +31,9 @@ public class LevelRateUsListener : MonoBehaviour {
 			Destroy(GameObject.FindWithTag("RateUs"));
 			Variables.neverRateUs=true;
 			UserPrefs.isRatesUS = true;
+			UserPrefs.Save();
+
+			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.LEVELCOMPLETIONSOUND, GameManager.GameState.LEVELCOMPLETE);
 		}
 		else if (name.Equals ("btn_Later")) 
 		{

@@ -56,6 +56,7 @@ public class RateUsContoller : MonoBehaviour {
 		}
 		
 		UserPrefs.isRatesUS = true;
+		UserPrefs.Save();
 
 		Destroy(GameObject.FindWithTag("RateUs"));
 

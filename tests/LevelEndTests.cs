@@ -49,6 +49,10 @@ public class LevelEndTests : SceneTest
     public void LevelCompleteHomeRetryAndCloseRestoreTimeAndAudio()
     {
         LevelCompleteListener listener = Complete(4, 5);
+        UserPrefs.isMusic = false;
+        listener.onCloseBtnClick();
+        Assert.True(Sound.musicSource.mute);
+        UserPrefs.isMusic = true;
         listener.onCloseBtnClick();
         Assert.Equal(1, Time.timeScale);
         Assert.False(Variables.isPaused || Sound.musicSource.mute);

@@ -63,6 +63,16 @@ public class LevelSelectionTests : SceneTest
         Assert.True(screens[0].activeSelf);
     }
 
+    [Fact]
+    public void TheThirdSixLevelCycleStartsAtLevelThirteen()
+    {
+        LevelSelectionMenuListener levels = Levels(18);
+        levels.onLevelBtnClick(13);
+        Assert.Equal(Constants.LevelType.TREE_HIT, Constants.currentLevelType);
+        levels.onLevelBtnClick(17);
+        Assert.Equal(Constants.LevelType.PROBS_HIT_TREES_HIT, Constants.currentLevelType);
+    }
+
     [Theory]
     [InlineData(7, -1000)]
     [InlineData(13, -2000)]

@@ -62,6 +62,8 @@ public class PopupTests : SceneTest
         Assert.False(UserPrefs.isRatesUS);
         RatePanel("btn_Never").BtnOnClick();
         Assert.Null(Tagged("RateUs"));
+        Assert.Equal(State.LEVELCOMPLETE, Current);
+        UserPrefs.Load();
         Assert.True(Variables.neverRateUs && UserPrefs.isRatesUS);
     }
 
