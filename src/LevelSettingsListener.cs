@@ -76,15 +76,13 @@ public class LevelSettingsListener : MonoBehaviour {
 	public void SetSound(){
 		if (UserPrefs.isSound) {
 			UserPrefs.isSound = false;
-			Sprite spriIff=references.GetSprite("Sound-p");
-			btnSound.GetComponent<Image>().sprite = spriIff;
+			btnSound.GetComponent<Image>().sprite = references.GetSprite("Sound-p");
 			SingeltonBase<SoundManager>.Instance.MuteSound();
 		} 
 		
 		else {
 			UserPrefs.isSound = true;
-			Sprite spriIff=references.GetSprite("Sound");
-			btnSound.GetComponent<Image>().sprite = spriIff;
+			btnSound.GetComponent<Image>().sprite = references.GetSprite("Sound");
 			SingeltonBase<SoundManager>.Instance.UnMuteSound();
 		}
 		UserPrefs.Save ();
@@ -100,16 +98,14 @@ public class LevelSettingsListener : MonoBehaviour {
 		{
 
 			UserPrefs.isMusic = false;
-			Sprite spriIff=references.GetSprite("Music-p");
-			btnMusic.GetComponent<Image>().sprite = spriIff;
+			btnMusic.GetComponent<Image>().sprite = references.GetSprite("Music-p");
 			SingeltonBase<SoundManager>.Instance.MuteMusic();
 		}
 		
 		else 
 		{
 			UserPrefs.isMusic = true;
-			Sprite spriIff=references.GetSprite("Music");
-			btnMusic.GetComponent<Image>().sprite = spriIff;
+			btnMusic.GetComponent<Image>().sprite = references.GetSprite("Music");
 			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 		}
 		UserPrefs.Save ();
