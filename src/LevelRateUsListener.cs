@@ -62,8 +62,7 @@ public class LevelRateUsListener : MonoBehaviour {
 			// The last character of the button name is the star count, e.g. "Star3" turns on
 			// Image1 to Image3. A non-digit gives -1, so no star is set.
 			for (int i = (int)Char.GetNumericValue (name [name.Length - 1]), j = 1; j <= i; j++) {
-				string name2 = "Image" + j.ToString ();
-				starsPanel.transform.FindChild (name2).gameObject.GetComponent<Toggle> ().isOn = true;
+				starsPanel.transform.FindChild ("Image" + j.ToString ()).gameObject.GetComponent<Toggle> ().isOn = true;
 			}
 				// The delay lets the chosen stars show before the store page opens.
 				Invoke ("RateUs", 0.5f);

@@ -17,20 +17,14 @@ public class RateUsContoller : MonoBehaviour {
 	public void BtnOnClick()
 	{
 		
-		string name = base.name;
-		
 		// The last digit of the button name sets how many stars change. Filled Image1..k are shown
 		// and the empty ones with the same names are hidden, e.g. "Star4" changes four.
 		for (int k=(int)Char.GetNumericValue (name [name.Length - 1]),j=1; j<=k; j++) {
-			
-			string name2 = "Image" + j.ToString();
-			filledStarsPanel.transform.FindChild(name2).gameObject.SetActive(true);
+			filledStarsPanel.transform.FindChild("Image" + j.ToString()).gameObject.SetActive(true);
 		}
 		
 		for (int k=(int)Char.GetNumericValue (name [name.Length - 1]),j=1; j<=k; j++) {
-			
-			string name2 = "Image" + j.ToString();
-			emptyStarsPanel.transform.FindChild(name2).gameObject.SetActive(false);
+			emptyStarsPanel.transform.FindChild("Image" + j.ToString()).gameObject.SetActive(false);
 		}
 		
 		
