@@ -67,7 +67,7 @@ public class MainMenuListener : MonoBehaviour
                 hash.Add("time", 3);
                 hash.Add("axis", "x");
                 hash.Add("looktarget",GameObject.Find("MenuPlayers").transform.GetChild(0).position);
-                hash.Add("position", GameObject.Find("pos1").gameObject.transform.position);
+                hash.Add("position", GameObject.Find("pos1").transform.position);
                 iTween.MoveTo(GameObject.Find("Main Camera"), hash);
                 GameObject.Find("Main Camera").GetComponent<TranslateObject>().enabled=false;
 
