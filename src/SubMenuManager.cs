@@ -32,15 +32,13 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
             case GameManager.GameState.LEVELCOMPLETE:
                 // Level complete and level fail are looked up by tag first, so a repeated state
                 // change does not open a second copy.
-                var resultLevelComplete = GameObject.FindWithTag("LevelComplete");
-                if (resultLevelComplete == null)
+                if (GameObject.FindWithTag("LevelComplete") == null)
                 {
                     Instantiate(Resources.Load("uGUIMenus/LevelComplete"));
                 }
                 break;
             case GameManager.GameState.LEVELFAIL:
-                var resultLevelFail = GameObject.FindWithTag("LevelFail");
-                if (resultLevelFail == null)
+                if (GameObject.FindWithTag("LevelFail") == null)
                 {
                     Instantiate(Resources.Load("uGUIMenus/LevelFail"));
                 }
